@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Item : MonoBehaviour
+{
+    private Inventory inventory;
+    public GameObject itemObject;
+
+    private void Awake()
+    {
+        inventory = FindObjectOfType<Inventory>();
+    }
+
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.tag == "Player")
+        {
+            // Destroy is deferred to the end of the frame, so SetItem still runs afterward.
+            Destroy(this.gameObject);
+            Manager.Instance.SetItem(GameItemColor.White);
+        }
+    }
+
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour
+{
+    public Player myPlayer;
+    Transform myTF;
+    Rigidbody2D myRB;
+    private float moveSpeed = 0.5f;
+    private int jumpCount = 2;
+    public int jumpCapacity = 2;
+    float xInput;
+    bool yInput;
+
+    void Start()
+    {
+        myTF = myPlayer.GetComponent<Transform>();
+        myRB = myPlayer.GetComponent<Rigidbody2D>();
+    }
+
+    void Update()
+    {
+        xInput = Input.GetAxis("Horizontal");
+        // Up is read as held, so each physics step while held spends a jump until jumpCount is 0.
+        yInput = Input.GetKey(KeyCode.UpArrow);
+    }
+
+    private void FixedUpdate()
+    {
+        if(xInput!= 0)
+        {
+            myRB.velocity += moveSpeed * new Vector2(xInput, 0);
+        }
+
+        if(yInput == true && jumpCount > 0)
+        {
+            myRB.AddForce(new Vector2(0, 1000));
+            jumpCount--;
+        }
+    }
+    private void OnCollisionEnter2D(Collision2D collision)
+    {
+        // Jumps refill only on touching an object named Square.
+        if (collision.collider.name == "Square")
+        {
+            jumpCount = jumpCapacity;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SceneChange1 : MonoBehaviour
+{
+    public Image image;
+    private void Start()
+    {
+        // The fade starts 1.5 s after load; this script never leaves the scene.
+        Invoke("Scene", 1.5f);
+    }
+    public void Scene()
+    {
+        StartCoroutine(FadeCoroutine());
+    }
+    IEnumerator FadeCoroutine()  //화면을 점차 변경하는 코루틴함수
+    {
+        float fadecount = 0; // 처음 변수값 설정
+
+        while (fadecount < 1.0f)  // 값이 1보다 작으면 실행
+        {
+            fadecount += 0.01f;
+            yield return new WaitForSeconds(0.01f);
+            image.color = new Color(255, 255, 255, fadecount);  // 리턴받은 값으로 화면을 변경
+        }
+    }
+}
