@@ -70,5 +70,14 @@ public partial class UIBase : MonoBehaviour
     protected Button GetButton(int idx) {  return GetObject<Button>(idx); }
     protected GameObject GetGameObject(int idx) {  return GetObject<GameObject>(idx); }
 
+    protected T GetObject<T>(int idx) where T : UnityEngine.Object
+    {
+        Object[] objects = null;
+        if (_objectDict.TryGetValue(typeof(T), out objects) == false)
+            return null;
+
+        return objects[idx] as T;
+    }
+
     #endregion
 }
