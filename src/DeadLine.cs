@@ -18,12 +18,10 @@ public class DeadLine : MonoBehaviour
             deadSound.clip = deadSound.clip;
             deadSound.PlayOneShot(deadSound.clip, 5.0f);
             Invoke("waiting", 1f);
-            // With no checkpoint set, GameOver reloads the stage, which destroys this AudioSource
-            // and can cut the sound short.
-            Manager.Instance.GameOver();
         }
     }
     void waiting()
     {
+        Manager.Instance.GameOver();
     }
 }

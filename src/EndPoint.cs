@@ -31,6 +31,9 @@ public class EndPoint : MonoBehaviour
         {
             SceneManager.LoadScene("Stage03");
             Manager.Instance.stagenum = 3;
+            PlayerPrefs.DeleteKey("savedX");
+            PlayerPrefs.DeleteKey("savedY");
+            Manager.Instance.isCheckPoint = false;
         }
         else if (Stage == 3)
         {

@@ -26,6 +26,7 @@ public class Manager
 
     public void SetItem(GameItemColor color)
     {
+        MainUI.SetItem(color);
     }
 
     public void MoonChanged(int moonStep)

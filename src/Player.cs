@@ -20,8 +20,9 @@ public class Player : MonoBehaviour
     void Update()
     {
         xInput = Input.GetAxis("Horizontal");
-        // Up is read as held, so each physics step while held spends a jump until jumpCount is 0.
-        yInput = Input.GetKey(KeyCode.UpArrow);
+        // A press is kept until the next physics step uses it, so each press spends one jump.
+        if (Input.GetKeyDown(KeyCode.UpArrow))
+            yInput = true;
     }
 
     private void FixedUpdate()
@@ -36,6 +37,7 @@ public class Player : MonoBehaviour
             myRB.AddForce(new Vector2(0, 1000));
             jumpCount--;
         }
+        yInput = false;
     }
     private void OnCollisionEnter2D(Collision2D collision)
     {

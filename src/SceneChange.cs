@@ -30,5 +30,6 @@ public class SceneChange : MonoBehaviour
     public void Next()
     {
         SceneManager.LoadScene("Stage01");
+        Manager.Instance.stagenum = 1;
     }
 }

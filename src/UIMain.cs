@@ -120,6 +120,24 @@ public class UIMain : UIBase
         StartCoroutine(CoMoveMoon());
     }
 
+    // One slot: an item of the slot's colour adds one, another colour takes the slot with a count of 1.
+    public void SetItem(GameItemColor color)
+    {
+        GameItemState state = color == GameItemColor.White ? GameItemState.White : GameItemState.Black;
+        if (_itemState == state)
+        {
+            _itemCount++;
+        }
+        else
+        {
+            _itemState = state;
+            _itemCount = 1;
+        }
+
+        _itemSlot.color = color == GameItemColor.White ? Color.white : Color.black;
+        _itemCountText.text = _itemCount.ToString();
+    }
+
     //메뉴 버튼 활성화
     public void AwakeButtons()
     {
