@@ -110,17 +110,16 @@ namespace UnityEngine
                     if (Overlaps(a, b, a.isTrigger || b.isTrigger ? 0 : Eps))
                         now.Add(a.id < b.id ? (a, b) : (b, a));
             foreach (var (a, b) in now.Except(contacts))
-            {
-                bool trigger = a.isTrigger || b.isTrigger;
-                Tell(a, b, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger);
-            }
+                Tell(a, b, a.isTrigger || b.isTrigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
             foreach (var (a, b) in contacts.Except(now).Where(p => !p.Item1.isTrigger && !p.Item2.isTrigger))
-                Tell(a, b, "OnCollisionExit2D", false);
+                Tell(a, b, "OnCollisionExit2D");
             contacts = now;
         }
 
-        static void Tell(BoxCollider2D a, BoxCollider2D b, string message, bool trigger)
+        // A trigger pair's message takes the other collider, a solid pair's a Collision2D.
+        static void Tell(BoxCollider2D a, BoxCollider2D b, string message)
         {
+            bool trigger = a.isTrigger || b.isTrigger;
             foreach (var (self, other) in new[] { (a, b), (b, a) })
                 foreach (var behaviour in self.gameObject.components.OfType<MonoBehaviour>().ToList())
                     behaviour.Send(message, trigger ? other : new Collision2D { collider = other });
