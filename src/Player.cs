@@ -6,6 +6,7 @@ public class Player : MonoBehaviour
     Transform myTF;
     Rigidbody2D myRB;
     private float moveSpeed = 0.5f;
+    public float maxSpeed = 5f;
     private int jumpCount = 2;
     public int jumpCapacity = 2;
     float xInput;
@@ -29,7 +30,7 @@ public class Player : MonoBehaviour
     {
         if(xInput!= 0)
         {
-            myRB.velocity += moveSpeed * new Vector2(xInput, 0);
+            myRB.velocity = new Vector2(Mathf.Clamp(myRB.velocity.x + moveSpeed * xInput, -maxSpeed, maxSpeed), myRB.velocity.y);
         }
 
         if(yInput == true && jumpCount > 0)

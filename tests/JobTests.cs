@@ -265,6 +265,8 @@ public class JobTests : GameTest
         Host.SetAxis("Horizontal", 1);
         Run(0.1f);
         Assert.True(body.velocity.x > 0);
+        Run(3f);
+        Assert.InRange(body.velocity.x, 0.1f, 5f);
         body.velocity = new Vector2(0, 0);
         Host.SetAxis("Horizontal", 0);
         foreach (float expected in new[] { 20f, 40f, 40f })
