@@ -9,7 +9,6 @@ public class CameraLimiter : MonoBehaviour
 
     void Start()
     {
-        CameraLimiter currentMapData = GetComponent<CameraLimiter>();
         //맵 바꾸려면 여기 좌표 변경하기
         minx = -109;
         miny = -63;
