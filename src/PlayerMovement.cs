@@ -41,8 +41,8 @@ public class PlayerMovement : MonoBehaviour
         _bgm.Play();
 
         //SoundEffect 설정
-        GameObject sounfEffectChild = Util.FindChild(gameObject, "SoundEffect");
-        _soundEffect = sounfEffectChild.GetComponent<AudioSource>();
+        GameObject soundEffectChild = Util.FindChild(gameObject, "SoundEffect");
+        _soundEffect = soundEffectChild.GetComponent<AudioSource>();
         _jumpSound = Resources.Load<AudioClip>("JumpSound");
         _landingSound = Resources.Load<AudioClip>("LandingSound");
 
