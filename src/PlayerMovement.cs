@@ -186,14 +186,13 @@ public class PlayerMovement : MonoBehaviour
 
     public void GoToCheckP(float savedX, float savedY)
     {
-        Transform thisTrans = transform;
-        if (thisTrans == null)
+        if (transform == null)
         {
             Debug.Log("!!!");
         }
-        thisTrans.transform.position = new Vector3(savedX, savedY, 0);
+        transform.position = new Vector3(savedX, savedY, 0);
         // Clears fall speed so it does not carry into the respawn.
-        thisTrans.GetComponent<Rigidbody2D>().velocity = new Vector3(0, 0, 0);
+        GetComponent<Rigidbody2D>().velocity = new Vector3(0, 0, 0);
     }
 
     private void OnDrawGizmosSelected()
